@@ -42,17 +42,18 @@ public class PlayerMovement2D : MonoBehaviour
         // Вмикаємо карту "Player"
         inputActions.Player.Enable();
         inputActions.Player.Move.performed += OnMove;
-        inputActions.Player.Move.canceled += ctx => movementInput = Vector2.zero;
-        inputActions.Player.Run.started += ctx => StartRunning();
-        inputActions.Player.Run.canceled += ctx => StopRunning();
+        inputActions.Player.Move.canceled += OnMove;
+        inputActions.Player.Run.started += StartRunning;
+        inputActions.Player.Run.canceled += StopRunning;
         inputActions.Player.Interact.performed += OnInteract;
     }
 
     private void OnDisable()
     {
         inputActions.Player.Move.performed -= OnMove;
-        inputActions.Player.Run.started -= ctx => StartRunning();
-        inputActions.Player.Run.canceled -= ctx => StopRunning();
+        inputActions.Player.Move.canceled -= OnMove;
+        inputActions.Player.Run.started -= StartRunning;
+        inputActions.Player.Run.canceled -= StopRunning;
         inputActions.Player.Interact.performed -= OnInteract;
         inputActions.Player.Disable();
     }
@@ -115,7 +116,7 @@ public class PlayerMovement2D : MonoBehaviour
         movementInput = context.ReadValue<Vector2>();
     }
 
-    private void StartRunning()
+    private void StartRunning(InputAction.CallbackContext context)
     {
         // This runs only when the run key is first pressed, so holding the key through recovery
         // does not resume running.
@@ -125,7 +126,7 @@ public class PlayerMovement2D : MonoBehaviour
         }
     }
 
-    private void StopRunning()
+    private void StopRunning(InputAction.CallbackContext context)
     {
         isRunning = false;
     }
