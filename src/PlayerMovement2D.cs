@@ -173,10 +173,9 @@ public class PlayerMovement2D : MonoBehaviour
             else
             {
                 energyBar.gameObject.SetActive(true);
-                float newScale = currentEnergy / energyMax;
                 // The X scale is the energy fraction times 2, so 50 of 100 gives a width of 1. The
                 // height stays fixed.
-                energyBar.localScale = new Vector3(newScale * 2f, 0.375f, 1f);
+                energyBar.localScale = new Vector3(currentEnergy / energyMax * 2f, 0.375f, 1f);
             }
         }
     }
@@ -185,10 +184,9 @@ public class PlayerMovement2D : MonoBehaviour
     {
         // Running multiplies speed, so the defaults give 5 × 1.5 = 7.5.
         float currentSpeed = isRunning ? speed * runMultiplier : speed;
-        Vector2 velocity = movementInput * currentSpeed;
         // Velocity is overwritten every physics step, so the body stops as soon as input becomes
         // zero.
-        rb.velocity = velocity;
+        rb.velocity = movementInput * currentSpeed;
     }
 
 
